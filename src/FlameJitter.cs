@@ -2,6 +2,7 @@ using System;
 using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
+using Random = UnityEngine.Random;
 
 [Serializable]
 public class FlameJitter : MonoBehaviour

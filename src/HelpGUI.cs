@@ -116,9 +116,9 @@ public class HelpGUI : MonoBehaviour
 			{
 				noInputRegistered = false;
 
-				// MainGUI and HelpGUI are looked up on this same GameObject.
+				// MainGUI is looked up on this same GameObject; the screen switched off is this one.
 				RuntimeServices.SetProperty(GetComponent("MainGUI"), "enabled", true);
-				RuntimeServices.SetProperty(GetComponent("HelpGUI"), "enabled", false);
+				RuntimeServices.SetProperty(this, "enabled", false);
 				print("Show Team screen");
 			}
 		}

@@ -322,7 +322,7 @@ public class MainGUI : MonoBehaviour {
 				noInputRegistered = false;
 				((Behaviour) this.GetComponent("MainGUI")).enabled = false;
 				Screen.showCursor = false;
-				((IntroCinematic) this.GetComponent(typeof(IntroCinematic))).overTheDesk();
+				StartCoroutine(((IntroCinematic) this.GetComponent(typeof(IntroCinematic))).overTheDesk());
 				Screen.showCursor = false;
 			}
 			//If the mouse clicks on the how to play text, then we should go to the how to play screen
