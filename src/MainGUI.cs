@@ -313,8 +313,8 @@ public class MainGUI : MonoBehaviour {
 	//Checks to see if any of the options have been selected
 	public void checkInput () {
 		// Input.GetMouseButtonDown stays true for the whole frame while OnGUI runs once per GUI
-		// event. Clearing the flag on a handled click makes the next call skip that click, so one
-		// click cannot both arm and confirm quit.
+		// event. A handled click clears the flag and only a call without the press sets it again,
+		// so one click cannot both arm and confirm quit.
 		if (Input.GetMouseButtonDown (0) && noInputRegistered) {
 			
 			//If the mouse clicks at the start text, then we should branch to the start game script
@@ -355,7 +355,7 @@ public class MainGUI : MonoBehaviour {
 				}
 			}
 		}
-		else {
+		else if (!Input.GetMouseButtonDown (0)) {
 			noInputRegistered = true;
 		}
 	}

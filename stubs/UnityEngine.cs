@@ -327,7 +327,6 @@ namespace UnityEngine
 		static void Frame()
 		{
 			frame++;
-			drawn.Clear();
 			var behaviours = objects.SelectMany(o => o.components).OfType<Behaviour>().Where(b => b.enabled).ToList();
 			foreach (var behaviour in behaviours)
 				if (started.Add(behaviour) && Call(behaviour, "Start") is IEnumerator routine)
@@ -338,10 +337,15 @@ namespace UnityEngine
 				if (!coroutine.done && coroutine.frame < frame && (coroutine.waitFor == null || coroutine.waitFor.done))
 					Step(coroutine);
 			coroutines.RemoveAll(c => c.done);
-			foreach (var behaviour in behaviours.Where(b => b.enabled))
+			// OnGUI runs once per GUI event, each after a Layout: MouseDown in a press frame, then Repaint, whose draws are kept.
+			for (int pass = pressed ? 4 : 2; pass > 0; pass--)
 			{
-				GUI.matrix = Matrix4x4.identity;
-				Call(behaviour, "OnGUI");
+				drawn.Clear();
+				foreach (var behaviour in behaviours.Where(b => b.enabled))
+				{
+					GUI.matrix = Matrix4x4.identity;
+					Call(behaviour, "OnGUI");
+				}
 			}
 		}
 
