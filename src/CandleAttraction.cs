@@ -10,8 +10,8 @@ public class CandleAttraction : MonoBehaviour
 	{
 		// Each frame starts another turnTowards run from the current rotation toward the candle,
 		// with world forward as the up hint.
-		Quaternion quaternion = Quaternion.LookRotation(candlelight.transform.position - transform.position, Vector3.forward);
-		StartCoroutine(turnTowards(transform, transform.rotation, quaternion, 20));
+		Quaternion towardCandle = Quaternion.LookRotation(candlelight.transform.position - transform.position, Vector3.forward);
+		StartCoroutine(turnTowards(transform, transform.rotation, towardCandle, 20));
 		Debug.Log(attraction);
 	}
 
